@@ -1,0 +1,7 @@
+namespace ObjectFiller.FillerPlugins
+{
+    public interface IRandomizerPlugin<T>
+    {
+        T GetValue();
+    }
+}

@@ -1,0 +1,6 @@
+namespace ObjectFiller
+{
+    public interface IInterfaceMocker
+    {
+    }
+}
