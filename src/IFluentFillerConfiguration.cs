@@ -11,7 +11,7 @@ namespace ObjectFiller
     {
         IFluentFillerConfiguration RandomizerForType<TTargetType>(Func<TTargetType> randomizer);
 
-        IFluentFillerConfiguration RandomizerForType<TTargetType>(IRandomizerPlugin<TTargetType> randomizerPlugin);
+        IFluentFillerConfiguration RandomizerForType<TTargetType>(IRandomizerPlugin<TTargetType> randomizerPlugin) => RandomizerForType(randomizerPlugin.GetValue);
 
         /// <summary>
         /// The property and every additional selector share TTargetType, so one generator can serve
@@ -19,7 +19,7 @@ namespace ObjectFiller
         /// </summary>
         IFluentFillerConfiguration RandomizerForProperty<TTargetObject, TTargetType>(Func<TTargetType> randomizer, Expression<Func<TTargetObject, TTargetType>> property, params Expression<Func<TTargetObject, TTargetType>>[] additionalProperties) where TTargetObject : class;
 
-        IFluentFillerConfiguration RandomizerForProperty<TTargetObject, TTargetType>(IRandomizerPlugin<TTargetType> randomizerPlugin, Expression<Func<TTargetObject, TTargetType>> property, params Expression<Func<TTargetObject, TTargetType>>[] additionalProperties) where TTargetObject : class;
+        IFluentFillerConfiguration RandomizerForProperty<TTargetObject, TTargetType>(IRandomizerPlugin<TTargetType> randomizerPlugin, Expression<Func<TTargetObject, TTargetType>> property, params Expression<Func<TTargetObject, TTargetType>>[] additionalProperties) where TTargetObject : class => RandomizerForProperty(randomizerPlugin.GetValue, property, additionalProperties);
 
         /// <summary>
         /// Selectors are typed to object, so a value-type property such as an int reaches the
@@ -28,7 +28,7 @@ namespace ObjectFiller
         IFluentFillerConfiguration IgnoreProperties<TTargetObject>(Expression<Func<TTargetObject, object>> propertyToIgnore,
             params Expression<Func<TTargetObject, object>>[] additionalProperties);
 
-        IFluentFillerConfiguration ListItemCount(int maxCount);
+        IFluentFillerConfiguration ListItemCount(int maxCount) => ListItemCount(1, maxCount);
 
         IFluentFillerConfiguration ListItemCount(int minCount, int maxCount);
 
